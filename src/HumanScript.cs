@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// A person on layer 10. Once hit it stops animating and falls as a ragdoll.
+/// </summary>
+public class HumanScript : MonoBehaviour {
+
+	public void makeRagdoll () {
+		if (animation != null) {
+			animation.enabled = false;
+		}
+		foreach (Rigidbody body in GetComponentsInChildren<Rigidbody>()) {
+			body.isKinematic = false;
+		}
+	}
+
+	public void setVelocityAll (Vector3 velocity) {
+		foreach (Rigidbody body in GetComponentsInChildren<Rigidbody>()) {
+			body.velocity = velocity;
+		}
+	}
+}
