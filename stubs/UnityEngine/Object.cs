@@ -94,6 +94,7 @@ namespace UnityEngine
 			return components.FirstOrDefault(c => type.IsInstanceOfType(c) && c);
 		}
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 		public T[] GetComponentsInChildren<T>()
 		{
 			List<T> found = new List<T>();
