@@ -116,8 +116,10 @@ namespace UnityEngine
 		{
 			MethodInfo[] found;
 			if (!methods.TryGetValue((target.GetType(), name), out found)) {
-				found = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-					.Where(m => m.Name == name && m.GetParameters().Length <= 1)
+				List<MethodInfo> all = new List<MethodInfo>();
+				for (Type t = target.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+					all.AddRange(t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly));
+				found = all.Where(m => m.Name == name && m.GetParameters().Length <= 1)
 					.OrderByDescending(m => m.GetParameters().Length).ToArray();
 				methods[(target.GetType(), name)] = found;
 			}
