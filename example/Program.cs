@@ -125,6 +125,7 @@ public static class Example
 			string line = "  " + c.GetType().Name;
 			if (c is Behaviour) line += " enabled " + ((Behaviour)c).enabled;
 			if (c is Collider) line += " enabled " + ((Collider)c).enabled;
+			if (c is Renderer) line += " enabled " + ((Renderer)c).enabled;
 			if (c is UILabel) line += " text \"" + ((UILabel)c).text + "\"";
 			if (!(c is Transform)) Console.WriteLine(line);
 		}

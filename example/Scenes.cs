@@ -22,7 +22,10 @@ public static class Scenes
 	static GameObject Obj(string name, Transform parent = null)
 	{
 		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent;
+		if (parent != null) {
+			go.transform.parent = parent;
+			go.transform.localPosition = Vector3.zero;
+		}
 		return go;
 	}
 

@@ -6,7 +6,7 @@ public class HelicopterCollision : MonoBehaviour {
 
 	/// <summary>
 	/// Hitting anything tagged "indestructible" wrecks the helicopter and ejects the player.
-	/// Untagged bodies that are hit get pushed away.
+	/// Untagged bodies that are hit get pushed away from the helicopter.
 	/// </summary>
 	void OnCollisionEnter(Collision col)
 	{	
@@ -15,7 +15,7 @@ public class HelicopterCollision : MonoBehaviour {
 			VC.destroyObject();
 		}
 		else if (col.transform.tag == "Untagged") {
-			col.rigidbody.AddExplosionForce(50000, col.transform.position, 0);
+			col.rigidbody.AddExplosionForce(50000, transform.position, 0);
 		}
 	}
 	

@@ -100,10 +100,10 @@ public class HelicopterScript : MonoBehaviour, VehicleInterface {
 
 	public void controllVehicleMain(Vector2 mainJoystick)
 	{
-		// Stick x turns the helicopter around world up, and stick y turns it around its own up
+		// Stick x turns the helicopter around world up, and stick y pitches it around its own right
 		// axis.
 		transform.Rotate(Vector3.up, (mainJoystick.x / 3), Space.World);
-		transform.Rotate(Vector3.up, (mainJoystick.y / 8), Space.Self);
+		transform.Rotate(Vector3.right, (mainJoystick.y / 8), Space.Self);
 	}
 
 	public void controllVehicleThrottle(Vector2 throttle)
