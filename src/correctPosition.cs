@@ -20,9 +20,8 @@ public class correctPosition : MonoBehaviour {
 	}
 	
 	public void updatePositionAverage(Vector3 pos) {
-		// Removal happens before the add, so up to maxPositions + 1 samples are averaged, which is
-		// 11 with the default of 10.
-		if (positions.Count > maxPositions) {
+		// Removal happens before the add, so at most maxPositions samples are averaged.
+		if (positions.Count >= maxPositions) {
 			positions.RemoveAt(0);
 		}
 		
