@@ -50,8 +50,8 @@ public static class Example
 			case "show": Show(Find(words[1])); break;
 			default: Console.WriteLine("unknown command " + words[0]); break;
 			}
-		} catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException || e is MissingMethodException) {
-			Console.WriteLine(e.Message);
+		} catch (Exception e) {
+			Console.WriteLine("Error: " + (e.InnerException ?? e).Message);
 		}
 	}
 

@@ -92,12 +92,20 @@ namespace UnityEngine
 	{
 		public static GUISkin skin = new GUISkin();
 		static string shown;
+		static bool drawn;
 
-		/// <summary>Prints the text when it differs from the last label drawn.</summary>
+		/// <summary>Prints the text when it differs from the label drawn in the frame before.</summary>
 		public static void Label(Rect position, string text, GUIStyle style)
 		{
 			if (text != shown) Console.WriteLine(text);
 			shown = text;
+			drawn = true;
+		}
+
+		internal static void EndFrame()
+		{
+			if (!drawn) shown = null;
+			drawn = false;
 		}
 	}
 

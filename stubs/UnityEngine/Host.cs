@@ -79,6 +79,7 @@ namespace UnityEngine
 				if (c.resumeFrame < frame && c.resumeAt <= Time.time && Runs(c.owner)) Step(c);
 			Each(behaviours, "LateUpdate");
 			Each(behaviours, "OnGUI");
+			GUI.EndFrame();
 			foreach (Object o in pendingDestroys.ToArray())
 				if (o) o.DestroyNow();
 			pendingDestroys.Clear();
@@ -130,8 +131,9 @@ namespace UnityEngine
 			try {
 				result = method.Invoke(target, method.GetParameters().Length == 0 ? null : new[] { arg });
 			} catch (TargetInvocationException e) {
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-				throw;
+				// As in Unity, a script's exception is logged and the frame goes on.
+				Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message);
+				return true;
 			}
 			if (result is IEnumerator) target.StartCoroutine((IEnumerator)result);
 			return true;
