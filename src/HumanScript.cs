@@ -6,9 +6,7 @@ using UnityEngine;
 public class HumanScript : MonoBehaviour {
 
 	public void makeRagdoll () {
-		if (animation != null) {
-			animation.enabled = false;
-		}
+		animation.enabled = false;
 		foreach (Rigidbody body in GetComponentsInChildren<Rigidbody>()) {
 			body.isKinematic = false;
 		}

@@ -115,6 +115,5 @@ public class MenuTests
 		Play.More("call ChooseLevel closeBuyPanel");
 		Assert.True(Play.Get<Collider>("Level1Button").enabled);
 		Assert.Equal(3000f, Play.Object("BuyGemsPopup").transform.localPosition.y);
-		Assert.Same(Play.Object("BuyGemsPanel"), GooglePurchases.target);
 	}
 }

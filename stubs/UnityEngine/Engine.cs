@@ -61,14 +61,14 @@ namespace UnityEngine
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { None, Escape }
 
 	public static class Input
 	{
 		public static bool GetKeyDown(KeyCode key) { return Host.keysDown.Contains(key); }
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { UpperLeft, UpperCenter }
 
 	public class GUIStyle
 	{
@@ -133,7 +133,7 @@ namespace UnityEngine
 
 	public enum ForceMode { Force, Impulse }
 
-	public enum RigidbodyConstraints { None, FreezeRotation = 112, FreezeAll = 126 }
+	public enum RigidbodyConstraints { None, FreezeRotation = 112 }
 
 	/// <summary>Holds its velocity and moves nothing.</summary>
 	public class Rigidbody : Component
@@ -245,6 +245,5 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Vector3 point;
 	}
 }

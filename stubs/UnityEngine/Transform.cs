@@ -40,11 +40,7 @@ namespace UnityEngine
 			set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
-		}
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
