@@ -346,7 +346,7 @@ public static class Scenes
 		human.rigidbody.isKinematic = true;
 		human.gameObject.AddComponent<Animation>().clip = new AnimationClip("walk");
 		human.animation.Play();
-		Fight first = Fighter("Fighter1"), second = Fighter("Fighter2");
+		Fight first = Fighter("Fighter1", new Vector3(20, 0, 10)), second = Fighter("Fighter2", new Vector3(21, 0, 10));
 		first.opponent_fighter = second.GetComponent<BoxCollider>();
 		second.opponent_fighter = first.GetComponent<BoxCollider>();
 
@@ -365,10 +365,10 @@ public static class Scenes
 		Add<SocialController>("SocialSender");
 	}
 
-	static Fight Fighter(string name)
+	static Fight Fighter(string name, Vector3 position)
 	{
-		Fight fighter = Add<Fight>(name);
-		fighter.gameObject.AddComponent<BoxCollider>();
+		Fight fighter = Body<HumanScript>(name, position, 10).gameObject.AddComponent<Fight>();
+		fighter.rigidbody.isKinematic = true;
 		Animation animation = fighter.gameObject.AddComponent<Animation>();
 		animation.AddClip(new AnimationClip("idle1"), "idle1");
 		animation.clip = new AnimationClip("fight");

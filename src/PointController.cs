@@ -1014,7 +1014,8 @@ public class PointController : MonoBehaviour
 
 	public void startTimer()
 	{
-		TimerStarted = true;
+		// Only a mission counts down; free play resumes without a timer.
+		TimerStarted = MissionMode;
 		// Time.time is scaled, so with timeScale near zero it barely moves during a pause. This
 		// shift removes whatever scaled time did pass, so the countdown resumes where it stopped.
 		startTime += Time.time - pauseTime;

@@ -45,6 +45,11 @@ public class Points : MonoBehaviour
 		}
 	}
 
+	void OnCollisionEnter()
+	{
+		playSound();
+	}
+
 	public void playSound()
 	{
 		PointController.GetInstance().playSound(soundOnCollision);

@@ -95,6 +95,9 @@ public class LevelTests
 		Assert.False(Play.Object("MissionController").activeSelf);
 		Assert.Equal(0, PlayerPrefs.GetInt("L0_PASSED"));
 		Assert.Equal(1f, Time.timeScale);
+		Play.More("call PointController pause", "call PointController closePausePopup", "wait 0.1");
+		Assert.True(Play.Get<EasyJoystick>("Joystick").enabled);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
@@ -171,9 +174,9 @@ public class LevelTests
 	[Fact]
 	public void SoundAndMusicSettingsSilenceTheGame()
 	{
-		Assert.Contains("sound metal", Play.Run(Full, "load GoatMap", "call Lamp playSound"));
+		Assert.Contains("sound metal", Play.Run(Full, "load GoatMap", "touch GOAT Lamp"));
 		Play.Run(Full, "pref SOUND FALSE", "pref MUSIC FALSE", "load GoatMap");
-		Assert.DoesNotContain("sound", Play.More("call Lamp playSound", "touch GOAT Gem"));
+		Assert.DoesNotContain("sound", Play.More("touch GOAT Lamp", "touch GOAT Gem"));
 		Assert.True(AudioListener.pause);
 		Play.Run(Full, "pref SOUND FALSE", "pref MUSIC TRUE", "load GoatMap");
 		Assert.False(AudioListener.pause);

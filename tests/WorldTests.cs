@@ -77,8 +77,7 @@ public class WorldTests
 	{
 		Play.Run(Full, "load GoatMap", "wait 6");
 		Assert.Equal("fight", Play.Get<Animation>("Fighter1").clip.name);
-		Play.Get<BoxCollider>("Fighter2").enabled = false;
-		Play.More("wait 2.1");
+		Play.More("touch Taxi Fighter2", "wait 2.1");
 		Assert.Equal("idle1", Play.Get<Animation>("Fighter1").clip.name);
 		Assert.Equal("fight", Play.Get<Animation>("Fighter2").clip.name);
 	}

@@ -162,6 +162,7 @@ namespace UnityEngine
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public Rigidbody rigidbody { get { return go.GetComponent<Rigidbody>(); } }
+		public Collider collider { get { return go.GetComponent<Collider>(); } }
 		public AudioSource audio { get { return go.GetComponent<AudioSource>(); } }
 		public Animation animation { get { return go.GetComponent<Animation>(); } }
 
