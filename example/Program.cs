@@ -48,6 +48,7 @@ public static class Example
 			case "move": Find(words[1]).transform.position = (Vector3)Convert(words[2], typeof(Vector3)); break;
 			case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); Host.Frame(FrameTime); break;
 			case "show": Show(Find(words[1])); break;
+			case "platform": Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), words[1], true); break;
 			default: Console.WriteLine("unknown command " + words[0]); break;
 			}
 		} catch (Exception e) {
@@ -87,6 +88,7 @@ public static class Example
 			object[] values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
 			object result = method.Invoke(script, values);
 			if (result is IEnumerator) script.StartCoroutine((IEnumerator)result);
+			else if (method.ReturnType != typeof(void)) Console.WriteLine(result);
 			return;
 		}
 		throw new MissingMethodException(target.name + " has no " + name + " with " + args.Length + " arguments");
@@ -120,13 +122,19 @@ public static class Example
 
 	static void Show(GameObject go)
 	{
-		Console.WriteLine(go.name + " active " + go.activeSelf + " position " + go.transform.position);
+		Console.WriteLine(go.name + " active " + go.activeSelf + " position " + go.transform.position + " rotation " + go.transform.eulerAngles);
 		foreach (Component c in go.GetComponents<Component>()) {
 			string line = "  " + c.GetType().Name;
 			if (c is Behaviour) line += " enabled " + ((Behaviour)c).enabled;
 			if (c is Collider) line += " enabled " + ((Collider)c).enabled;
 			if (c is Renderer) line += " enabled " + ((Renderer)c).enabled;
 			if (c is UILabel) line += " text \"" + ((UILabel)c).text + "\"";
+			if (c is Rigidbody) line += " velocity " + ((Rigidbody)c).velocity + " isKinematic " + ((Rigidbody)c).isKinematic;
+			if (c is Animation) line += " clip " + (((Animation)c).clip ? ((Animation)c).clip.name : "none");
+			if (c is Camera) line += " farClipPlane " + ((Camera)c).farClipPlane;
+			if (c is Projector) line += " farClipPlane " + ((Projector)c).farClipPlane;
+			if (c is Renderer) line += " color " + ((Renderer)c).material.color;
+			if (c is AudioSource) line += " mute " + ((AudioSource)c).mute + " isPlaying " + ((AudioSource)c).isPlaying;
 			if (!(c is Transform)) Console.WriteLine(line);
 		}
 	}

@@ -127,9 +127,8 @@ public static class Scenes
 		int[] prices = { 5, 10, 15, 20, 25, 30, 50, 80, 100 };
 		shop.Hats = new HatInfo[hats.Length];
 		for (int i = 0; i < hats.Length; i++) {
-			shop.Hats[i] = Add<HatInfo>(hats[i]);
+			shop.Hats[i] = Away(hats[i]).gameObject.AddComponent<HatInfo>();
 			shop.Hats[i].HatPrice_GEMS = prices[i];
-			shop.Hats[i].gameObject.SetActive(false);
 		}
 	}
 
@@ -177,7 +176,9 @@ public static class Scenes
 		Add<correctPosition>("SmoothedPosition");
 
 		PointController points = Add<PointController>("PointController");
-		points.gameObject.AddComponent<AudioSource>();
+		AudioSource music = points.gameObject.AddComponent<AudioSource>();
+		music.clip = new AudioClip("music");
+		music.Play();
 		points.mainText = Label("MainText");
 		points.labels = new UILabel[4];
 		for (int i = 0; i < points.labels.Length; i++) {
@@ -212,6 +213,7 @@ public static class Scenes
 		points.MainMenuButton = Button("MainMenuButton");
 		points.ClosePausePopupButton = Button("ClosePauseButton");
 		points.ClosePausePopupButton.gameObject.AddComponent<UISprite>();
+		points.RestartButton.enabled = points.MainMenuButton.enabled = points.ClosePausePopupButton.enabled = false;
 
 		string[] mess = { "Barrel", "Crate", "Bench", "Lamp", "Sign", "Bin", "Cart", "Hay", "Tyre", "Pot", "Statue" };
 		PointController.materialType[] materials = { PointController.materialType.barrel, PointController.materialType.wood, PointController.materialType.wood, PointController.materialType.metal, PointController.materialType.metal, PointController.materialType.metal, PointController.materialType.wood, PointController.materialType.wood, PointController.materialType.stone, PointController.materialType.stone, PointController.materialType.stone };

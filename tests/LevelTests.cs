@@ -103,7 +103,9 @@ public class LevelTests
 	[Fact]
 	public void PauseStopsTheClockAndResumeGoesOn()
 	{
-		Play.Run(Full, "pref MODE MISSION", "load GoatMap", "wait 10", "call PointController pause");
+		Play.Run(Full, "pref MODE MISSION", "load GoatMap", "wait 10");
+		Assert.False(Play.Get<Collider>("RestartButton").enabled);
+		Play.More("call PointController pause");
 		Assert.Equal(1f, Play.Get<UIPanel>("PausePanel").alpha);
 		Assert.False(Play.Get<EasyButton>("MissionButton").isActivated);
 		Assert.False(Play.Get<EasyJoystick>("Joystick").enabled);
@@ -178,8 +180,10 @@ public class LevelTests
 		Play.Run(Full, "pref SOUND FALSE", "pref MUSIC FALSE", "load GoatMap");
 		Assert.DoesNotContain("sound", Play.More("touch GOAT Lamp", "touch GOAT Gem"));
 		Assert.True(AudioListener.pause);
+		Assert.False(Play.Get<AudioSource>("PointController").isPlaying);
 		Play.Run(Full, "pref SOUND FALSE", "pref MUSIC TRUE", "load GoatMap");
 		Assert.False(AudioListener.pause);
 		Assert.False(Play.Get<AudioSource>("PointController").mute);
+		Assert.True(Play.Get<AudioSource>("PointController").isPlaying);
 	}
 }

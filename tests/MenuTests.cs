@@ -67,8 +67,7 @@ public class MenuTests
 		Assert.False(Play.Get<EasyButton>("BackButton").enable);
 		Assert.False(Play.Object("FreeLocksButtons").activeSelf);
 		Assert.Contains("BuyFull", Play.More("call ChooseLevel buyFull"));
-		Application.platform = RuntimePlatform.Android;
-		Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=", Play.More("call ChooseLevel buyFull"));
+		Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=", Play.More("platform Android", "call ChooseLevel buyFull"));
 		Play.More("call ChooseLevel closeBuyFullPopup");
 		Assert.True(Play.Get<Collider>("Level3Button").enabled);
 		Assert.Equal(3000f, Play.Object("PopupBuyFull").transform.position.y);

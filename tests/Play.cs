@@ -13,10 +13,12 @@ static class Play
 		PlayerPrefs.DeleteAll();
 		Time.time = 0;
 		Time.timeScale = 1;
-		Application.platform = RuntimePlatform.LinuxPlayer;
 		AudioListener.pause = false;
 		NGUITools.soundVolume = 1;
-		return Capture(Example.Start) + More(commands);
+		return Capture(() => {
+			Example.Run("platform LinuxPlayer");
+			Example.Start();
+		}) + More(commands);
 	}
 
 	/// <summary>Goes on typing into the running example.</summary>

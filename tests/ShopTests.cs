@@ -107,6 +107,8 @@ public class ShopTests
 		Play.More("call Shop changeHat");
 		Assert.Equal("cap", Play.Text("HatName"));
 		Assert.Equal("5", Play.Text("HatPrice"));
+		Assert.True(Play.Object("cap(Clone)").activeInHierarchy);
+		Assert.Equal(Play.Object("HatPosition").transform.position, Play.Object("cap(Clone)").transform.position);
 		Assert.True(Play.Object("BuyHatButton").activeSelf);
 		Play.More("call Shop buyHat");
 		Assert.Equal(7, PlayerPrefs.GetInt("GEMS"));

@@ -96,12 +96,13 @@ public class VehicleTests
 		Vector3 turn = Play.Object("Helicopter").transform.eulerAngles;
 		Assert.Equal(10f, turn.x, 2);
 		Assert.Equal(30f, turn.y, 2);
-		output = Play.More("touch Helicopter Rock", "wait 0.1");
+		output = Play.More("touch Helicopter Rock");
+		Assert.Equal(Play.Object("Helicopter").transform.position + Vector3.up, Play.Object("GOAT").transform.position);
+		output += Play.More("wait 0.1");
 		Assert.Contains("sound helicopter_explosion", output);
 		Assert.Equal("boom!", Play.Text("MainText"));
 		Assert.Equal(RigidbodyConstraints.None, Play.Object("Helicopter").rigidbody.constraints);
 		Assert.True(Play.Get<Camera>("MainCamera").enabled);
-		Assert.Equal(new Vector3(-20, 1, 0), Play.Object("GOAT").transform.position);
 		Play.More("wait 1");
 		Assert.False(Enter.enabled);
 	}
@@ -120,7 +121,7 @@ public class VehicleTests
 	{
 		Play.Run(Full, "load GoatMap", "touch CameraTrigger GOAT", "touch CameraTrigger Car", "touch CameraTrigger Helicopter");
 		Assert.True(Play.Get<MoveCamera3rdPerson>("GOAT").goatInside);
-		Assert.True(Play.Get<CoolCarScript>("Car").getInside());
+		Assert.Equal("True", Play.More("call Car getInside").Trim());
 		Assert.True(Play.Get<HelicopterScript>("Helicopter").getInside());
 		Play.More("untouch CameraTrigger GOAT", "untouch CameraTrigger Car", "untouch CameraTrigger Helicopter");
 		Assert.False(Play.Get<MoveCamera3rdPerson>("GOAT").goatInside);

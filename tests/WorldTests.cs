@@ -26,11 +26,17 @@ public class WorldTests
 		Play.Run(Full, "load GoatMap", "move Bus -60,0,10", "wait 0.1");
 		Vector3 velocity = Play.Object("Bus").rigidbody.velocity;
 		Assert.True(velocity.z > 0 && velocity.magnitude > 9.9f);
-		Play.More("move Bus -60,0,58", "wait 0.1", "move Bus -60,0,59", "wait 0.1");
-		Assert.Equal(new Vector3(-60, 0, 59), Position("BusBody"));
+		Assert.True((Position("Bus") - Position("BusBody")).magnitude < 0.3f);
 		Assert.True(Play.Object("BusBody").transform.forward.z > 0);
-		Play.More("wait 2");
-		Assert.True(Play.Object("Bus").rigidbody.velocity.z < 0);
+	}
+
+	[Fact]
+	public void BusLeftAloneDrivesToItsLastPointAndTurnsBack()
+	{
+		Play.Run(Full, "load GoatMap", "wait 5");
+		Assert.True(Position("Bus").z > 45 && Play.Object("Bus").rigidbody.velocity.z > 0);
+		Play.More("wait 5");
+		Assert.True(Position("Bus").z < 20 && Play.Object("Bus").rigidbody.velocity.z < 0);
 	}
 
 	[Theory]
@@ -89,8 +95,7 @@ public class WorldTests
 		Assert.Contains("This area is unavailable in the free version.", output);
 		Assert.True(Play.Object("FullVersionButton").activeSelf);
 		Assert.DoesNotContain("OpenURL", Play.More("call FullVersionBuy buy"));
-		Application.platform = RuntimePlatform.IPhonePlayer;
-		Assert.Contains("OpenURL itms-apps://itunes.apple.com/app/", Play.More("call FullVersionBuy buy"));
+		Assert.Contains("OpenURL itms-apps://itunes.apple.com/app/", Play.More("platform IPhonePlayer", "call FullVersionBuy buy"));
 		Play.More("wait 3");
 		Assert.False(Play.Object("FullVersionButton").activeSelf);
 		Play.Run(Full, "load GoatMap", "wait 0.1");

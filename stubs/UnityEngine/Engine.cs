@@ -184,6 +184,7 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
+		public AudioClip clip;
 		public bool mute;
 		public float pitch = 1f;
 		public bool isPlaying;

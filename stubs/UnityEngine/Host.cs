@@ -9,7 +9,8 @@ namespace UnityEngine
 {
 	/// <summary>
 	/// The engine's part that the host program drives: it runs frames, loads scenes through
-	/// sceneBuilder and presses keys. No physics runs; the host moves objects and reports contacts.
+	/// sceneBuilder and presses keys. Bodies move by their velocity, with no gravity, drag or
+	/// collision; the host reports contacts.
 	/// </summary>
 	public static class Host
 	{
@@ -68,6 +69,9 @@ namespace UnityEngine
 					Call(b, "Start", null);
 				}
 			Each(behaviours, "FixedUpdate");
+			foreach (GameObject go in objects.ToArray())
+				foreach (Rigidbody body in go.components.OfType<Rigidbody>())
+					if (!body.isKinematic && go.activeInHierarchy) body.transform.position += body.velocity * Time.deltaTime;
 			Each(behaviours, "Update");
 			foreach (Invocation i in invokes.ToArray())
 				if (i.due <= Time.time && invokes.Contains(i) && Runs(i.target)) {

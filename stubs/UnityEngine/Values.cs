@@ -72,7 +72,8 @@ namespace UnityEngine
 			}
 		}
 
-		static float Wrap(float angle) { angle %= 360; return angle < 0 ? angle + 360 : angle; }
+		// Adding 0 turns -0 into 0.
+		static float Wrap(float angle) { angle %= 360; return angle < 0 ? angle + 360 : angle + 0; }
 
 		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
 
@@ -168,6 +169,7 @@ namespace UnityEngine
 		public static Color white { get { return new Color(1, 1, 1); } }
 		public static Color black { get { return new Color(0, 0, 0); } }
 		public static Color yellow { get { return new Color(1, 0.92f, 0.016f); } }
+		public override string ToString() { return "RGBA(" + r.ToString("0.000") + ", " + g.ToString("0.000") + ", " + b.ToString("0.000") + ", " + a.ToString("0.000") + ")"; }
 	}
 
 	public struct Rect
