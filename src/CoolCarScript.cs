@@ -127,13 +127,13 @@ public class CoolCarScript : MonoBehaviour, VehicleInterface {
 	/// <summary>
 	/// Picks the lowest gear whose estimate stays under MaxEngineRPM, or the highest gear whose
 	/// estimate is above MinEngineRPM. If no gear qualifies, the current gear stays. The estimate
-	/// here uses squared speed divided by 4.
+	/// is EngineRPM's, speed times the gear's ratio.
 	/// </summary>
 	void ShiftGears() {
 	    int AppropriateGear = CurrentGear;
 	    if (EngineRPM >= MaxEngineRPM) {
 		for (int i = 0; i < GearRatio.Length; i ++) {
-		    if (coolCarRigidbody.velocity.sqrMagnitude / 4  * GearRatio[i] < MaxEngineRPM) {
+		    if (coolCarRigidbody.velocity.magnitude * GearRatio[i] < MaxEngineRPM) {
 			AppropriateGear = i;
 			break;
 		    }
@@ -143,7 +143,7 @@ public class CoolCarScript : MonoBehaviour, VehicleInterface {
 
 	    if (EngineRPM <= MinEngineRPM) {
 		for (int j = GearRatio.Length-1; j >= 0; j --) {
-		    if (coolCarRigidbody.velocity.sqrMagnitude / 4 * GearRatio[j] > MinEngineRPM) {
+		    if (coolCarRigidbody.velocity.magnitude * GearRatio[j] > MinEngineRPM) {
 			AppropriateGear = j;
 			break;
 		    }

@@ -14,7 +14,7 @@ public class HelicopterCollision : MonoBehaviour {
 			transform.gameObject.GetComponent<HelicopterScript>().killObject();
 			VC.destroyObject();
 		}
-		else if (col.transform.tag == "Untagged") {
+		else if (col.transform.tag == "Untagged" && col.rigidbody != null) {
 			col.rigidbody.AddExplosionForce(50000, transform.position, 0);
 		}
 	}

@@ -621,14 +621,14 @@ public class PointController : MonoBehaviour
 		// slides away in 0.3 s while the current one drops in over 2 s.
 		if (currentLabel == 0)
 		{
-			tweens[tweens.Length - 1].from = tweens[tweens.Length - 1].transform.position;
+			tweens[tweens.Length - 1].from = tweens[tweens.Length - 1].transform.localPosition;
 			tweens[tweens.Length - 1].to = hidePositionDown;
 			tweens[tweens.Length - 1].duration = 0.3f;
 			tweens[tweens.Length - 1].Play();
 		}
 		else
 		{
-			tweens[currentLabel - 1].from = tweens[currentLabel - 1].transform.position;
+			tweens[currentLabel - 1].from = tweens[currentLabel - 1].transform.localPosition;
 			tweens[currentLabel - 1].to = hidePositionDown;
 			tweens[currentLabel - 1].duration = 0.3f;
 			tweens[currentLabel - 1].Play();
@@ -823,7 +823,14 @@ public class PointController : MonoBehaviour
 	{
 		mainText.text = Localization.instance.Get("wall_curse");
 		
-		TweenAlpha tw = mainText.gameObject.AddComponent<TweenAlpha>();
+		TweenAlpha tw = mainText.gameObject.GetComponent<TweenAlpha>();
+
+		if(tw == null)
+		{
+			tw = mainText.gameObject.AddComponent<TweenAlpha>();
+		}
+
+		tw.Reset();
 		
 		tw.from = 1f;
 		tw.to = 0;

@@ -123,8 +123,8 @@ public class VehicleController : MonoBehaviour {
 		smoothCamera = VehicleCamera.GetComponent<CamSmoothFollow>();
 		smoothCamera.height = CarCameraHeight;
 		smoothCamera.distance = CarCameraDistance;
-		// With height 5 and distance 10 this gives sqrt(5*10 + 10*10) ≈ 12.2.
-		smoothCamera.raycastDistance = Mathf.Sqrt(CarCameraDistance*CarCameraHeight+CarCameraDistance*CarCameraDistance);
+		// With height 5 and distance 10 this gives sqrt(5*5 + 10*10) ≈ 11.2.
+		smoothCamera.raycastDistance = Mathf.Sqrt(CarCameraHeight*CarCameraHeight+CarCameraDistance*CarCameraDistance);
 	}
 	
 	void measureGoatDistance()

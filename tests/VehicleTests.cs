@@ -114,6 +114,7 @@ public class VehicleTests
 		Vector3 push = Play.Object("Crate").rigidbody.velocity;
 		Assert.True(push.z > 0);
 		Assert.Equal(0f, push.x, 3);
+		Assert.DoesNotContain("Exception", Play.Run("load GoatMap", "touch Helicopter FenceCollider"));
 	}
 
 	[Fact]
