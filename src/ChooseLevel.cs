@@ -104,7 +104,7 @@ public class ChooseLevel : MonoBehaviour {
 		string L1 = "L1_PASSED";
 		string L2 = "L2_PASSED";
 
-		UnlockLevelsPrice.text = "20";
+		UnlockLevelsPrice.text = BuyStuffPanel.UNLOCK_ALL_LEVELS.ToString();
 
 
 		progress = 0;
@@ -408,10 +408,10 @@ public class ChooseLevel : MonoBehaviour {
 	/// </summary>
 	public void unlockAllLevels(){
 		int gems = PlayerPrefs.GetInt ("GEMS");
-		if(gems - 20 >=0){
+		if(gems - BuyStuffPanel.UNLOCK_ALL_LEVELS >=0){
 			NGUITools.PlaySound(cashSound);
 			PlayerPrefs.SetInt("UNLOCK_ALL_LEVELS",1);
-			PlayerPrefs.SetInt("GEMS",gems-20);
+			PlayerPrefs.SetInt("GEMS",gems-BuyStuffPanel.UNLOCK_ALL_LEVELS);
 			unlockAll = true;
 			showPopup();
 		}else{
