@@ -42,11 +42,9 @@ public class CameraTrigger : MonoBehaviour {
 			if (vType.type == vehicleType.VehicleKind.Car) {
 				car.setInside (true);
 			} else if (vType.type == vehicleType.VehicleKind.Catapult) {
-				Catapult temp = col.gameObject.GetComponent<Catapult>();
-				temp.setInside(true);
+				col.gameObject.GetComponent<Catapult>().setInside(true);
 			} else if (vType.type == vehicleType.VehicleKind.Helicopter) {
-				HelicopterScript temp = col.gameObject.GetComponent<HelicopterScript>();
-				temp.setInside(true);
+				col.gameObject.GetComponent<HelicopterScript>().setInside(true);
 			}
 		}
 	}
@@ -63,11 +61,9 @@ public class CameraTrigger : MonoBehaviour {
 			if (vType.type == vehicleType.VehicleKind.Car) {
 				car.setInside(false);
 			} else if (vType.type == vehicleType.VehicleKind.Catapult) {
-				Catapult temp = col.gameObject.GetComponent<Catapult>();
-				temp.setInside(false);
+				col.gameObject.GetComponent<Catapult>().setInside(false);
 			} else if (vType.type == vehicleType.VehicleKind.Helicopter) {
-				HelicopterScript temp = col.gameObject.GetComponent<HelicopterScript>();
-				temp.setInside(false);
+				col.gameObject.GetComponent<HelicopterScript>().setInside(false);
 			}
 		}
 	}

@@ -301,13 +301,11 @@ public class ChooseLevel : MonoBehaviour {
 		BackButton.enable = false;
 		BackButton.enabled = false;
 		lockedMode = false;
-		int mission = 0;
 		// Only index 2 is gated, by 12 goals or the gem unlock. With progress 7 it shows "complete
 		// 5 more goals" and sets lockedMode, which blocks mission mode but not free play.
 		if (currentLevel == 2) {
 			if (progress >= 12 || unlockAll) {
 				lockedMode = false;
-				mission = 12 - progress;
 				LockedMission.localPosition = new Vector3 (0f, 3000f, 0f);
 			} else {
 				lockedMode = true;
