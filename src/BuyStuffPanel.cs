@@ -542,7 +542,7 @@ public class BuyStuffPanel : MonoBehaviour {
 	public HatInfo[] Hats;
 	
 	public Transform HatPosition;
-	private Object Hat;
+	private GameObject Hat;
 	
 	//hats
 	private int HAT_CAP_STATE = -1;
@@ -597,10 +597,10 @@ public class BuyStuffPanel : MonoBehaviour {
 			
 			// Position and scale are set before parenting. Assigning parent keeps the world pose,
 			// so the preview stays at HatPosition at 0.2 of the prefab scale.
-			Hat = Instantiate(Hats[currentHat].gameObject);
-			((GameObject)Hat).transform.position = HatPosition.position;
-			((GameObject)Hat).transform.localScale = new Vector3(((GameObject)Hat).transform.localScale.x * 0.2f,((GameObject)Hat).transform.localScale.y * 0.2f, ((GameObject)Hat).transform.localScale.z * 0.2f);
-			((GameObject)Hat).transform.parent = HatPosition;
+			Hat = (GameObject)Instantiate(Hats[currentHat].gameObject);
+			Hat.transform.position = HatPosition.position;
+			Hat.transform.localScale = new Vector3(Hat.transform.localScale.x * 0.2f,Hat.transform.localScale.y * 0.2f, Hat.transform.localScale.z * 0.2f);
+			Hat.transform.parent = HatPosition;
 		}
 		
 		
