@@ -102,12 +102,6 @@ public class BuyStuffPanel : MonoBehaviour {
 			if(PlayerPrefs.HasKey("ADDITIONAL_TIME")) {
 				ADDITIONAL_TIME_STATE = PlayerPrefs.GetInt("ADDITIONAL_TIME");
 			}
-			if(PlayerPrefs.HasKey("ADDITIONAL_TIME")) {
-				ADDITIONAL_TIME_STATE = PlayerPrefs.GetInt("ADDITIONAL_TIME");
-			}
-			if(PlayerPrefs.HasKey("ADDITIONAL_TIME")) {
-				ADDITIONAL_TIME_STATE = PlayerPrefs.GetInt("ADDITIONAL_TIME");
-			}
 			if(PlayerPrefs.HasKey("CURRENT_HAT")) {
 				currentHat = PlayerPrefs.GetInt("CURRENT_HAT");
 			}
