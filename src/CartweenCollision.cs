@@ -32,15 +32,15 @@ public class CartweenCollision : MonoBehaviour {
 				// A player hit also turns on the revive control.
 				PointController.GetInstance ().revive.enabled = true;
 			}else if (collision.gameObject.layer == 10) {
-				HumanScript temp = collision.gameObject.GetComponent<HumanScript>();
-				if(temp == null ){
+				HumanScript human = collision.gameObject.GetComponent<HumanScript>();
+				if(human == null ){
 					return;
 				}
 				goatPosition = collision.gameObject.transform.position;
 				direction = (goatPosition - transform.position)*power;
 				
-				temp.makeRagdoll();
-				temp.setVelocityAll(new Vector3(direction.x, 2f, direction.z));
+				human.makeRagdoll();
+				human.setVelocityAll(new Vector3(direction.x, 2f, direction.z));
 			}else{
 				goatPosition = collision.gameObject.transform.position;
 				

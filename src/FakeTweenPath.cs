@@ -17,12 +17,12 @@ public class FakeTweenPath : MonoBehaviour {
 	/// </summary>
 	public int getNearestPoint(Vector3 fromPoint){
 		float smallest_distance = 1000000000.0f;
-		float a;
+		float distance;
 		int closestPointIndex = -1;
 		for(int i=0;i<tweenPoints.Count;i++){
-			a = (tweenPoints [i].position - fromPoint).sqrMagnitude;
-			if(a < smallest_distance){
-				smallest_distance = a;
+			distance = (tweenPoints [i].position - fromPoint).sqrMagnitude;
+			if(distance < smallest_distance){
+				smallest_distance = distance;
 				closestPointIndex = i;
 			}
 		}

@@ -105,11 +105,11 @@ public class VehicleController : MonoBehaviour {
 		currentVehicle = -1;
 		
 		// Raycasts stay off unless a saved quality other than NEW_LOW is found.
-		string q = "NEW_LOW";
+		string quality = "NEW_LOW";
 		if (PlayerPrefs.HasKey("QUALITY")) {
-			q = PlayerPrefs.GetString("QUALITY");
+			quality = PlayerPrefs.GetString("QUALITY");
 		}
-		if (q == "NEW_LOW") {
+		if (quality == "NEW_LOW") {
 			raycastsAllowed = false;	
 		}
 		else {
