@@ -127,7 +127,7 @@ public class PointController : MonoBehaviour
 			instance = (PointController)FindObjectOfType(typeof(PointController));
 			if (!instance)
 			{
-				Debug.LogError("There needs to be one active MyClass script on a GameObject in your scene.");
+				Debug.LogError("There needs to be one active PointController script on a GameObject in your scene.");
 			}
 		}
 		return instance;
