@@ -162,26 +162,22 @@ public class CoolCarScript : MonoBehaviour, VehicleInterface {
 	// VehicleInterface
 	public void enterObject()
 	{
-		{
-			ride();
-			
-			NGUITools.PlaySound(startEngine);
-			StartCoroutine(startEngineNow());
-			
-			// Set before the coroutine's one-second wait ends, so startEngineNow sees true.
-			inCar = true;
-		}
+		ride();
+		
+		NGUITools.PlaySound(startEngine);
+		StartCoroutine(startEngineNow());
+		
+		// Set before the coroutine's one-second wait ends, so startEngineNow sees true.
+		inCar = true;
 	}
 	public void exitObject()
 	{
-		{
-			audio.Stop();
-			audio.mute = true;
-			
-			exitRide();
-			
-			inCar = false;
-		}
+		audio.Stop();
+		audio.mute = true;
+		
+		exitRide();
+		
+		inCar = false;
 	}
 	public void controllVehicleMain(Vector2 mainJoystick)
 	{
