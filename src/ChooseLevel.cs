@@ -74,9 +74,8 @@ public class ChooseLevel : MonoBehaviour {
 				BuyFull.SetActive(false);
 				freeVersion = false;
 				if(PlayerPrefs.HasKey("LAST_LEVEL")){
-					int lvl = PlayerPrefs.GetInt("LAST_LEVEL");
 					// Only stored values 0 to 3 are used; anything else leaves currentLevel at 0.
-					switch(lvl){
+					switch(PlayerPrefs.GetInt("LAST_LEVEL")){
 						case (0):
 							currentLevel = 0;
 							break;
